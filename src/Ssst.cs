@@ -841,8 +841,8 @@ namespace SYLEBEX
             Ha = LENGTH_M * 0.56;//出口直径
             Hb = LENGTH_R * 0.58;//支管直径
 
-            // Rt1a and Rt1b are only assigned further down, so this test sees the values left from
-            // the previous Setup call, or 0 on the first call.
+            Rt1a = 1.13 * Rt2;//下部连接支管外半径
+            Rt1b = 1.13 * Rt3;//支管连接支管外半径
             if (tubethickness <= Rt1a - Rt2 - 20 || tubethickness <= Rt1b - Rt3 - 20)
             {
                 tubethickness = tubethickness + 20;
@@ -853,8 +853,6 @@ namespace SYLEBEX
             { Hz = Ha + Hb + 1; }
             Rta = 0.91 * Rt2;//下部筒体外半径
             Rtb = 0.91 * Rt3;//支管筒体外半径
-            Rt1a = 1.13 * Rt2;//下部连接支管外半径
-            Rt1b = 1.13 * Rt3;//支管连接支管外半径
             H1 = 0.1 * Ha;//下部带切角管与下部筒体外长
             // H2, H3 and H4 split half of the remaining height 63/27/8. For a remainder of 186
             // that gives 58.59, 25.11 and 7.44.

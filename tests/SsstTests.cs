@@ -202,5 +202,18 @@ namespace SYLEBEX.Tests
             Assert.Equal(115, tee.Hz, 6);
             Assert.Equal(0.315, tee.H2, 6);
         }
+
+        [Fact]
+        public void LargePipeGetsTheThickerWallOnEveryCall()
+        {
+            ComponentInstance instance = NewInstance();
+            instance.SetDoubleValueFromMM("OUTSIDE_DIAMETER", 300);
+            Ssst tee = NewTee(instance);
+
+            tee.Setup();
+            Assert.Equal(24, tee.tubethickness, 6);
+            tee.Setup();
+            Assert.Equal(24, tee.tubethickness, 6);
+        }
     }
 }
