@@ -286,7 +286,7 @@ namespace SYLEBEX
             #region 直通管体
             var LSTG = new List<BM.Components.ElementHolder>();
             var LSTG1 = new List<BM.Components.ElementHolder>();
-            // This run leg is built along +Y like the main leg. At line 364 the whole group is
+            // This run leg is built along +Y like the main leg. Further down the whole group is
             // rotated 87° about −X, so every piece here is laid out unrotated first.
             var LSTGy = new BMCE.SolidCylinder(Rtb, H6, 0.0);
             var LSTGy1 = new BMCE.SolidCylinder(Rtb - tubethickness, H6, 0.0);
@@ -300,7 +300,7 @@ namespace SYLEBEX
                 var BWTHJ1 = BWT1.Create3DElements();
                 var BWTGT1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(BWTHJ1[0], LSTGHJ4[0]);
                 // This straight insulation shell gets the same 87° rotation immediately because it
-                // goes into ZYZG. ZYZG is united and cut before the group rotation at line 364
+                // goes into ZYZG. ZYZG is united and cut before the group rotation further down
                 // applies.
                 var BWTLST1 = app.TranslateElement(new List<BM.Components.ElementHolder> { BWTGT1 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(87)), DPoint3d.FromXYZ(0.0f, 0.0f, 0.0));
                 ZYZG.AddRange(BWTLST1);//保温层筒体
@@ -539,7 +539,7 @@ namespace SYLEBEX
                 var BWTHJ1xz = BWT1xz.Create3DElements();
                 var BWTGT1xz = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(BWTHJ1xz[0], LSTGHJ4xz[0]);
                 // The straight shell is rotated at once because it joins ZYZG before the group
-                // rotation at line 574.
+                // rotation further down.
                 var BWTLST1xz = app.TranslateElement(new List<BM.Components.ElementHolder> { BWTGT1xz }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0.0f, 0.0f, 0.0));
                 ZYZG.AddRange(BWTLST1xz);//保温层筒体
             }
@@ -555,7 +555,7 @@ namespace SYLEBEX
                 var BWT = new BMCE.SolidCylinder(Rta + 2 * insulationThickness, Rt2 + 2 * insulationThickness, H7, 0.0, DPoint3d.FromXYZ(0.0f, 0.0f, 0.0), DVector3d.FromXYZ(0.0f, 0.0f, 1.0));
                 var BWTHJ = BWT.Create3DElements();
                 var BWTGT = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(BWTHJ[0], HJxz[0]);
-                // The pipe copy at line 494 uses the axis (75,0,0), and this copy uses (1,0,0).
+                // The pipe copy just above uses the axis (75,0,0), and this copy uses (1,0,0).
                 // Both point along +X, so the rotations are the same.
                 var BWTLST = app.TranslateElement(new List<BM.Components.ElementHolder> { BWTGT }, DMatrix3d.Rotation(DVector3d.FromXYZ(1.0f, 0.0f, 0.0f), Angle.FromDegrees(-90.0f)), DPoint3d.FromXYZ(0.0f, H8, 0.0f));
                 ZGT1.AddRange(BWTLST);//保温层中间筒体
