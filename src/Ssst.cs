@@ -866,68 +866,68 @@ namespace SYLEBEX
 
             #region 添加外部显示属
             //获取实例的“管线号”值
-            var x = _bmECObject.GetStringValue("LINENUMBER");
-            _bmECObject.SetStringValue("C_guandaobianhao", x);
+            var lineNumber = _bmECObject.GetStringValue("LINENUMBER");
+            _bmECObject.SetStringValue("C_guandaobianhao", lineNumber);
             //获取实例的“管道等级”值
-            var x1 = _bmECObject.GetStringValue("SPECIFICATION");
-            _bmECObject.SetStringValue("C_guandaodengji", x1);
+            var specification = _bmECObject.GetStringValue("SPECIFICATION");
+            _bmECObject.SetStringValue("C_guandaodengji", specification);
             //获取实例的“保温材料”值
-            var x2 = _bmECObject.GetStringValue("INSULATION");
-            _bmECObject.SetStringValue("C_baowencailiao", x2);
+            var insulationMaterial = _bmECObject.GetStringValue("INSULATION");
+            _bmECObject.SetStringValue("C_baowencailiao", insulationMaterial);
             //获取实例的“保温厚度”值
-            string x3;
-            var x4 = _bmECObject.GetDoubleValueInMM("INSULATION_THICKNESS");
-            _bmECObject.SetUnitlessDoubleValue("G_houdu", x4);
+            string gerezhi;
+            var insulationThicknessInMM = _bmECObject.GetDoubleValueInMM("INSULATION_THICKNESS");
+            _bmECObject.SetUnitlessDoubleValue("G_houdu", insulationThicknessInMM);
 
-            double mianji, tiji, tianchong;
+            double mianji, tiji, dangliangchangdu;
 
-            var x5 = _bmECObject.GetUnitlessDoubleValue("G_guandaowaijing");
-            tianchong = _bmECObject.GetUnitlessDoubleValue("G_dangliangchangdu");
+            var guandaowaijing = _bmECObject.GetUnitlessDoubleValue("G_guandaowaijing");
+            dangliangchangdu = _bmECObject.GetUnitlessDoubleValue("G_dangliangchangdu");
 
             // This overwrites the value just read. The length is H1 + 2(H2+H3+H4) + H5 + H7 + H8.
             // With the example it comes to 5.6 + 182.28 + 45.36 + 5.8 + 46.98 = 285.98.
-            tianchong = H1 + (H2 + H3 + H4) * 2 + H5 + H7 + H8;
-            _bmECObject.SetUnitlessDoubleValue("G_dangliangchangdu", tianchong);
-            var x7 = _bmECObject.GetUnitlessDoubleValue("G_houdu");
+            dangliangchangdu = H1 + (H2 + H3 + H4) * 2 + H5 + H7 + H8;
+            _bmECObject.SetUnitlessDoubleValue("G_dangliangchangdu", dangliangchangdu);
+            var houdu = _bmECObject.GetUnitlessDoubleValue("G_houdu");
 
             // Area is π·(diameter + 2.1·thickness + 0.0082)·length, stored as text with "(m2)"
             // appended.
-            mianji = Math.PI * (x5 + 2.1 * x7 + 0.0082) * tianchong;
+            mianji = Math.PI * (guandaowaijing + 2.1 * houdu + 0.0082) * dangliangchangdu;
             _bmECObject.SetStringValue("G_mianji", mianji + "(m2)");
             // Volume is π·(diameter + 1.033·t)·1.033·t·length, stored as text with "(m3)"
             // appended.
-            tiji = Math.PI * (x5 + 1.033 * x7) * 1.033 * x7 * tianchong;
+            tiji = Math.PI * (guandaowaijing + 1.033 * houdu) * 1.033 * houdu * dangliangchangdu;
             _bmECObject.SetStringValue("G_tiji", tiji + "(m3)");
 
             //获取实例的“隔热类型”值
-            x3 = _bmECObject.GetStringValue("G_gerezhi");
+            gerezhi = _bmECObject.GetStringValue("G_gerezhi");
             // Only these seven values are mapped to one-letter codes. Any other value is left as
             // it is.
-            if (x3 == "MELSANOR_baowen")
+            if (gerezhi == "MELSANOR_baowen")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "H");
             }
-            else if (x3 == "MELSANOR_baoleng")
+            else if (gerezhi == "MELSANOR_baoleng")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "C");
             }
-            else if (x3 == "MELSANOR_fangtang")
+            else if (gerezhi == "MELSANOR_fangtang")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "P");
             }
-            else if (x3 == "MELSANOR_fangjielu")
+            else if (gerezhi == "MELSANOR_fangjielu")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "D");
             }
-            else if (x3 == "MELSANOR_zhengqibanre")
+            else if (gerezhi == "MELSANOR_zhengqibanre")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "S");
             }
-            else if (x3 == "MELSANOR_dianbanre")
+            else if (gerezhi == "MELSANOR_dianbanre")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "E");
             }
-            else if (x3 == "MELSANOR_gesheng")
+            else if (gerezhi == "MELSANOR_gesheng")
             {
                 _bmECObject.SetStringValue("G_gerezhi", "N");
             }
