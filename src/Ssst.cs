@@ -698,25 +698,21 @@ namespace SYLEBEX
             // This removes the bore of the main leg.
             var SHZGSLBY = new BMCE.SolidCylinder(Rta - tubethickness, H5, 0.0);
 
-            List<BM.Components.ElementHolder> DPBYLXJ = new List<BM.Components.ElementHolder> { DPBYLX };//要切割的实体目标（将实体添加到一个集合列表）
             var Cfg1 = SHZGSLBY.Create3DElements();//需要切割实体
-            var CgResult = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(DPBYLXJ[0], Cfg1[0]);//切割的运算方法
+            var CgResult = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(DPBYLX, Cfg1[0]);//切割的运算方法
 
             // This removes the bore of the branch leg, rotated 180° like the leg itself.
             var SHZGSLBY1 = new BMCE.SolidCylinder(Rta - tubethickness, H8, 0.0);
             List<BM.Components.ElementHolder> SHZGSLBY1L = app.TranslateElement(SHZGSLBY1.Create3DElements(), DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0.0f, 0.0f, 0.0));
-            List<BM.Components.ElementHolder> CgResult1 = new List<BM.Components.ElementHolder> { CgResult };//要切割的实体目标（将实体添加到一个集合列表
-            var CgResult2 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(CgResult1[0], SHZGSLBY1L[0]);//切割的运算方法
+            var CgResult2 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(CgResult, SHZGSLBY1L[0]);//切割的运算方法
 
             // This removes the bores of the run leg and its mirror, at −87° and +87°.
             var SLZG2bzsb = new BMCE.SolidCylinder(Rtb - tubethickness, H6, 0.0);
             var SLZG2bt = app.TranslateElement(SLZG2bzsb.Create3DElements(), DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(87)), DPoint3d.FromXYZ(0.0f, 0.0f, 0.0));
-            List<BM.Components.ElementHolder> CgResult3 = new List<BM.Components.ElementHolder> { CgResult2 };//要切割的实体目标（将实体添加到一个集合列表
-            var CgResult4 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(CgResult3[0], SLZG2bt[0]);//切割的运算方法
+            var CgResult4 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(CgResult2, SLZG2bt[0]);//切割的运算方法
             var SLZG2bzsb1 = new BMCE.SolidCylinder(Rtb - tubethickness, H6, 0.0);
             var SLZG2bt1 = app.TranslateElement(SLZG2bzsb1.Create3DElements(), DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(87)), DPoint3d.FromXYZ(0.0f, 0.0f, 0.0));
-            List<BM.Components.ElementHolder> CgResult5 = new List<BM.Components.ElementHolder> { CgResult4 };//要切割的实体目标（将实体添加到一个集合列表
-            var CgResult6 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(CgResult5[0], SLZG2bt1[0]);//切割的运算方法
+            var CgResult6 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(CgResult4, SLZG2bt1[0]);//切割的运算方法
 
             ZJJH.AddRange(Add_all);
 
